@@ -1,0 +1,76 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class ShopManager : MonoBehaviour {
+
+    public static ShopManager _instance;
+
+    public TextAsset ShopInfoListText;
+
+    public Dictionary<int, ShopInfo> shopinfof = new Dictionary<int, ShopInfo>();
+
+    void Awake()
+    {
+        _instance = this;
+        Readinfo();
+        print(shopinfof.Keys.Count);
+    }
+
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+    }
+
+    /// <summary>
+    /// Returns null for an id that is not in the table.
+    /// </summary>
+    public ShopInfo GetShopInfoByID(int id)
+    {
+        ShopInfo info = null;
+        shopinfof.TryGetValue(id, out info);
+        return info;
+    }
+
+    void Readinfo()
+    {
+        string text = ShopInfoListText.text;
+        Debug.Log(1);
+        string[] texts = text.Split('\n');
+        Debug.Log(2);
+        // Starts at 1 to skip the header row. Blank lines are skipped, and every other row needs
+        // at least six tab-separated fields.
+        for (int i = 1; i < texts.Length; i++)
+        {
+            string s1 = texts[i];
+            if (s1.Trim().Length == 0)
+            {
+                continue;
+            }
+            Debug.Log(3);
+            string[] infos = s1.Split('\t');
+            ShopInfo Info = new ShopInfo();
+            // A malformed number makes Parse throw, and a duplicate id makes Add throw, which ends
+            // the load. Price is parsed with the device's current culture. A trailing \r from CRLF
+            // line endings lands in the Coins field, which int.Parse accepts as trailing
+            // whitespace.
+            int id = int.Parse(infos[0]);
+            string ProductId = infos[1];
+            string ProductName = infos[2];
+            string ProductInstructions = infos[3];
+            float Price = float.Parse(infos[4]);
+            int Coins = int.Parse(infos[5]);
+            Debug.Log(4);
+            Info.id = id;
+            Info.ProductId = ProductId;
+            Info.ProductName = ProductName;
+            Info.ProductInstructions = ProductInstructions;
+            Info.Price = Price;
+            Info.Coins = Coins;
+            shopinfof.Add(id, Info);
+        }
+    }
+}
