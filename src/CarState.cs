@@ -39,6 +39,11 @@ public class CarState : MonoBehaviour {
         }
 	}
 
+    void OnCollisionEnter(Collision collision)
+    {
+        PlayerPrefs.SetInt("tempCrash", PlayerPrefs.GetInt("tempCrash") + 1);
+    }
+
     public void GameOver()
     {
         // CarToPoint.GameOver ignores repeat calls, so calling it every frame while the car is low

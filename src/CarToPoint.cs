@@ -36,6 +36,8 @@ public class CarToPoint : MonoBehaviour {
         panelFailed.SetActive(false);
         // Resets the time scale, because the win, fail and pause screens leave it slowed down.
         Time.timeScale = 1;
+        GameManager.instance.runTime = 0;
+        PlayerPrefs.SetInt("tempCrash", 0);
         ShowResurgeneButton();
 
         // If "ToLevel" has never been set, it is set to 1 but nothing is placed during this load.
@@ -100,6 +102,10 @@ public class CarToPoint : MonoBehaviour {
             {
                 Continue();
             }
+        }
+        if (flagGameWin && flagGameOver)
+        {
+            GameManager.instance.runTime += Time.deltaTime;
         }
         // The slider shows the crashes left; with TempCrash 20 and 5 stored crashes it shows 15.
         carLife.value = TempCrash - PlayerPrefs.GetInt("tempCrash");
