@@ -27,6 +27,8 @@ public class GoodsPlay : MonoBehaviour {
 
     void Shop()
     {
+        ShopInfo info = ShopManager._instance.GetShopInfoByID(GoodsId);
+        LorroFenAdManager.Instance.Pay(info.ProductId, Buy);
     }
 
     static Dictionary<string, int> ak;
