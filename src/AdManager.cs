@@ -108,12 +108,12 @@ public class Adzone : MonoBehaviour
                 {
                     PlayerPrefs.SetInt("StartAdCount_2", 0);
                 }
-                // "StartAdCount_2" is never incremented here, so once it is 0 the ad shows every
-                // time.
+                // The counter goes up after the check, so ads show on entries 1, 3, 5 and so on.
                 if (PlayerPrefs.GetInt("StartAdCount_2") % 2 == 0)
                 {
                     ReklamiGoster();
                 }    
+                PlayerPrefs.SetInt("StartAdCount_2", PlayerPrefs.GetInt("StartAdCount_2") + 1);
             }
             flag_2 = false; 
         }

@@ -55,9 +55,8 @@ public class CarToPoint : MonoBehaviour {
             }
             else
             {
-                // This is a substring test, so level 1 counts as played when "10," or "11," is
-                // already in the list.
-                if (PlayerPrefs.GetString("PlayedLevel").IndexOf(ToLevel.ToString()) < 0)
+                // Whole entries of the comma-ended list are compared, so "10," does not count as level 1.
+                if (("," + PlayerPrefs.GetString("PlayedLevel")).IndexOf("," + ToLevel + ",") < 0)
                 {
                     Debug.Log("Ustune eklendi: " + PlayerPrefs.GetString("PlayedLevel"));
                     PlayerPrefs.SetString("PlayedLevel", PlayerPrefs.GetString("PlayedLevel") + "" + ToLevel.ToString() + ",");

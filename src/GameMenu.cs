@@ -70,6 +70,14 @@ public class GameMenu : MonoBehaviour
     }
     void Update()
     {
+        // Counts the time since the first exit request; after IntervalTime the next one is a first again.
+        if (_canCount) {
+            _intertalTime += Time.deltaTime;
+            if (_intertalTime >= IntervalTime) {
+                _canCount = false;
+                _intertalTime = 0;
+            }
+        }
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {

@@ -78,13 +78,13 @@ public class PlayerData : MonoBehaviour {
 
 
     /// <summary>
-    /// True only when the stored revive date is yesterday. The sign-in streak reads this date.
+    /// True only when the last sign-in was yesterday. The sign-in streak reads this date.
     /// </summary>
     private bool IsPreSignedDay
     {
         get
         {
-            DateTime lastDateTime = PlayerPrefsTools.LastRecoredResurgenceDate;
+            DateTime lastDateTime = PlayerPrefsTools.LastRecoredSignedDate;
             DateTime targetTime = DateTime.Now.AddDays(-1);
             // Compares calendar parts only, so the time of day is ignored.
             if (lastDateTime.Year == targetTime.Year && lastDateTime.Month == targetTime.Month && lastDateTime.Day == targetTime.Day)
@@ -242,9 +242,9 @@ public class PlayerData : MonoBehaviour {
     {
         get
         {
-            // Offered only when no free revives are left and the "Coins" balance covers the
+            // Offered only when no free revives are left and the "MyCoins" balance covers the
             // current cost.
-            if ( _resurgenceTimes ==0&&PlayerPrefs.GetInt("Coins") >= CoinsNeedResurgence())
+            if ( _resurgenceTimes ==0&&PlayerPrefs.GetInt("MyCoins") >= CoinsNeedResurgence())
             {
                 return true;
             }
@@ -450,12 +450,11 @@ public class PlayerData : MonoBehaviour {
 
     public void TotalSignedSucess()
     {
-        // If the revive date is not yesterday, the stored streak is replaced by the in-memory
-        // count plus one, which is 1 on a fresh instance.
+        // If the last sign-in was not yesterday, the streak starts again at 1.
         if (!IsPreSignedDay)
         {
             PlayerPrefs.SetInt("SignedNum", 0);
-            _sumSignedNum++;
+            _sumSignedNum = 1;
             PlayerPrefs.SetInt("SignedNum", _sumSignedNum);
             PlayerPrefs.Save();
         }
@@ -466,6 +465,7 @@ public class PlayerData : MonoBehaviour {
             PlayerPrefs.SetInt("SignedNum", _sumSignedNum);
             PlayerPrefs.Save();
         }
+        PlayerPrefsTools.RecordSignedTime();
     }
 
     public void RestartSignNum()

@@ -15,6 +15,7 @@ public static class PlayerPrefsTools {
     public static DateTime LastRecoredCoinsResurgenceDate { get { return GetDate("LastRecoredCoinsResurgenceDate"); } }
     public static DateTime LastRecoredAchievementDate { get { return GetDate("LastRecoredAchievementDate"); } }
     public static DateTime LastRecoredSignedPanelDate { get { return GetDate("LastRecoredSignedPanelDate"); } }
+    public static DateTime LastRecoredSignedDate { get { return GetDate("LastRecoredSignedDate"); } }
 
     public static void RecordResurgenceDateTime() { RecordDate("LastRecoredResurgenceDate"); }
     public static void RecordGoIntoTime() { RecordDate("LastRecoredGoIntoGameDate"); }
@@ -24,6 +25,7 @@ public static class PlayerPrefsTools {
     public static void RecordCoinsResurgenceTime() { RecordDate("LastRecoredCoinsResurgenceDate"); }
     public static void RecordAchievementTime() { RecordDate("LastRecoredAchievementDate"); }
     public static void RecordSigndePanelTime() { RecordDate("LastRecoredSignedPanelDate"); }
+    public static void RecordSignedTime() { RecordDate("LastRecoredSignedDate"); }
 
     public static int RemainingResurgenceTimes { get { return PlayerPrefs.GetInt("RemainingResurgenceTimes"); } }
     public static int RemainingRewardsTimes { get { return PlayerPrefs.GetInt("RemainingRewardsTimes"); } }

@@ -54,14 +54,14 @@ public class ShopManager : MonoBehaviour {
             string[] infos = s1.Split('\t');
             ShopInfo Info = new ShopInfo();
             // A malformed number makes Parse throw, and a duplicate id makes Add throw, which ends
-            // the load. Price is parsed with the device's current culture. A trailing \r from CRLF
+            // the load. Price takes a dot as its decimal separator on every device. A trailing \r from CRLF
             // line endings lands in the Coins field, which int.Parse accepts as trailing
             // whitespace.
             int id = int.Parse(infos[0]);
             string ProductId = infos[1];
             string ProductName = infos[2];
             string ProductInstructions = infos[3];
-            float Price = float.Parse(infos[4]);
+            float Price = float.Parse(infos[4], System.Globalization.CultureInfo.InvariantCulture);
             int Coins = int.Parse(infos[5]);
             Debug.Log(4);
             Info.id = id;

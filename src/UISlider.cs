@@ -9,6 +9,7 @@ public class UISlider : MonoBehaviour {
     }
 
     int _index;
+    Image _template;
     public Sprite[] pointSprites;
     public Image[] imgPoints;
     public int type;
@@ -33,10 +34,15 @@ public class UISlider : MonoBehaviour {
 
     /// <summary>
     /// Replaces imgPoints with count clones of the first image, which acts as the template and
-    /// stays in place.
+    /// stays in place; a later call destroys the clones of the one before.
     /// </summary>
     public void SetPoints(int count) {
-        Image prefab = imgPoints[0];
+        if (_template == null) {
+            _template = imgPoints[0];
+        } else {
+            foreach (Image old in imgPoints) Destroy(old.gameObject);
+        }
+        Image prefab = _template;
         imgPoints = new Image[count];
         for (int i = 0; i < count; ++i) {
             Image img = Instantiate(prefab) as Image;

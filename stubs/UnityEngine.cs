@@ -37,6 +37,15 @@ namespace UnityEngine
             go.keepOnLoad = true;
         }
 
+        // Destroys a GameObject and its children at once (Unity waits for the end of the frame).
+        public static void Destroy(Object obj)
+        {
+            var go = (GameObject)obj;
+            go.transform.parent = null;
+            foreach (Transform child in go.transform) Destroy(child.gameObject);
+            EngineLoop.Destroy(go);
+        }
+
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
     }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -34,7 +35,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void RevivePriceRisesWithEachCoinRevive()
+    public void CoinReviveComesAfterTheFreeOnesAndItsPriceRisesWithEachCoinRevive()
     {
         Play.NewPlayer(0);
         PlayerData data = PlayerData.Instace;
@@ -42,27 +43,34 @@ public class RuleTests
         data.CoinsResurgenceSuccess();
         data.CoinsResurgenceSuccess();
         Assert.Equal(300, data.CoinsNeedResurgence());
+
+        PlayerPrefs.SetInt("MyCoins", 300);
+        Assert.False(data.CanCoinsResurgence);
+        for (int i = 0; i < PlayerData.DAY_RESURGENCE_TIMESA; i++) data.ResurgenceSuccess();
+        Assert.True(data.CanCoinsResurgence);
+        PlayerPrefs.SetInt("MyCoins", 299);
+        Assert.False(data.CanCoinsResurgence);
     }
 
     [Fact]
     public void SignInStreakGoesOnAfterYesterdayElseStartsAgainAndClearsAtSeven()
     {
         Play.NewPlayer(0);
-        PlayerData data = PlayerData.Instace;
+        string yesterday = DateTime.Now.AddDays(-1).Ticks.ToString();
         PlayerPrefs.SetInt("SignedNum", 3);
-        PlayerPrefs.SetString("LastRecoredResurgenceDate", DateTime.Now.AddDays(-1).Ticks.ToString());
-        data.TotalSignedSucess();
+        PlayerPrefs.SetString("LastRecoredSignedDate", yesterday);
+        PlayerPrefs.SetString("LastRecoredResurgenceDate", yesterday);
+        Host.Start();
+        PlayerData.Instace.TotalSignedSucess();
         Assert.Equal(4, PlayerPrefs.GetInt("SignedNum"));
 
-        PlayerPrefsTools.RecordResurgenceDateTime();
-        Host.Start();
-        PlayerPrefs.SetInt("SignedNum", 6);
-        PlayerData.Instace.TotalSignedSucess();
-        Assert.Equal(1, PlayerPrefs.GetInt("SignedNum"));
-
+        PlayerPrefs.SetString("LastRecoredSignedDate", DateTime.Now.AddDays(-2).Ticks.ToString());
         PlayerPrefs.SetInt("SignedNum", 6);
         PlayerData.Instace.RestartSignNum();
         Assert.Equal(6, PlayerPrefs.GetInt("SignedNum"));
+        PlayerData.Instace.TotalSignedSucess();
+        Assert.Equal(1, PlayerPrefs.GetInt("SignedNum"));
+
         PlayerPrefs.SetInt("SignedNum", 7);
         PlayerData.Instace.RestartSignNum();
         Assert.Equal(0, PlayerPrefs.GetInt("SignedNum"));
@@ -94,7 +102,7 @@ public class RuleTests
     }
 
     [Fact]
-    public void ShopReadsTheShippedTableById()
+    public void ShopReadsTheShippedTableByIdAndDotPricesUnderAnyCulture()
     {
         Play.NewPlayer(5);
         Play.Run("click Canvas/Shop");
@@ -102,5 +110,23 @@ public class RuleTests
         Assert.Equal(("coins001", 1400), (info.ProductId, info.Coins));
         Assert.Equal(6, ShopManager._instance.shopinfof.Count);
         Assert.Null(ShopManager._instance.GetShopInfoByID(99));
+
+        var culture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        culture.NumberFormat.NumberDecimalSeparator = ",";
+        culture.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo device = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = culture;
+        try
+        {
+            var table = new GameObject("Table");
+            table.SetActive(false);
+            table.AddComponent<ShopManager>().ShopInfoListText = new TextAsset("id\tProductId\tProductName\tProductInstructions\tPrice\tCoins\n7\tcoins006\tPack\tAdds 100 coins\t0.99\t100\n");
+            table.SetActive(true);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = device;
+        }
+        Assert.Equal(0.99f, ShopManager._instance.GetShopInfoByID(7).Price);
     }
 }

@@ -188,4 +188,21 @@ public class ScreenTests
         Assert.Equal(start.colors.disabledColor, Play.Get<Image>("Canvas/Start").color);
         Assert.Equal(start.colors.disabledColor, Play.Get<Text>("Canvas/Start/Label").color);
     }
+
+    [Fact]
+    public void RebuiltSliderPointsStandAroundTheTemplateAndReplaceTheOldOnes()
+    {
+        Play.NewPlayer(0);
+        var slider = new GameObject("Points").AddComponent<UISlider>();
+        var template = new GameObject("Point").AddComponent<Image>();
+        template.transform.parent = slider.transform;
+        template.rectTransform.anchoredPosition3D = new Vector3(10, 5, 0);
+        template.gameObject.SetActive(false);
+        slider.pointSprites = new[] { new Sprite(), new Sprite() };
+        slider.imgPoints = new[] { template };
+        slider.SetPoints(3);
+        slider.SetPoints(5);
+        Assert.Equal(new float[] { -130, -60, 10, 80, 150 }, System.Array.ConvertAll(slider.imgPoints, p => p.rectTransform.anchoredPosition3D.x));
+        Assert.Equal(5, slider.GetComponentsInChildren<Image>().Length);
+    }
 }
