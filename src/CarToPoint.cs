@@ -28,7 +28,6 @@ public class CarToPoint : MonoBehaviour {
 
     bool flagGameWin = true;    // 游戏胜利标记
     bool flagGameOver = true;   // 游戏失败标记
-    static System.Action<int> an;
 
     void Awake()
     {

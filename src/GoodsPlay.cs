@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 public class GoodsPlay : MonoBehaviour {
 
@@ -30,8 +29,6 @@ public class GoodsPlay : MonoBehaviour {
         ShopInfo info = ShopManager._instance.GetShopInfoByID(GoodsId);
         LorroFenAdManager.Instance.Pay(info.ProductId, Buy);
     }
-
-    static Dictionary<string, int> ak;
 
     /// <summary>
     /// An unknown SKU grants nothing. The "noads" pack also grants 2000 coins.
