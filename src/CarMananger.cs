@@ -33,7 +33,7 @@ public class CarMananger : MonoBehaviour
     {
         // "Guide" 0 means first run, so the guide is shown; 1 shows the home interstitial instead.
         if (PlayerPrefs.GetInt("Guide") == 0) {
-            GuidePlane.gameObject.SetActive(true);
+            GuidePlane.SetActive(true);
         }
         if (PlayerPrefs.GetInt("Guide") == 1) {
             LorroFenAdManager.Instance.ShowInterstitial("home");
@@ -189,14 +189,14 @@ public class CarMananger : MonoBehaviour
         PlayerPrefs.SetInt("MyCar",index);
         PlayerPrefs.Save();
         Application.LoadLevel(2);
-        GuidePlane.gameObject.SetActive(false);
+        GuidePlane.SetActive(false);
     }
 
     public void OnShopClick() {
-        ShopPanel.gameObject.SetActive(true);
+        ShopPanel.SetActive(true);
     }
      public void OFFShop() {
-         ShopPanel.gameObject.SetActive(false);
+         ShopPanel.SetActive(false);
      }
       // 显示提示
     public void ONShowTo()

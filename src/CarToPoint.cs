@@ -58,18 +58,18 @@ public class CarToPoint : MonoBehaviour {
                 if (("," + PlayerPrefs.GetString("PlayedLevel")).IndexOf("," + ToLevel + ",") < 0)
                 {
                     Debug.Log("Ustune eklendi: " + PlayerPrefs.GetString("PlayedLevel"));
-                    PlayerPrefs.SetString("PlayedLevel", PlayerPrefs.GetString("PlayedLevel") + "" + ToLevel.ToString() + ",");
+                    PlayerPrefs.SetString("PlayedLevel", PlayerPrefs.GetString("PlayedLevel") + ToLevel.ToString() + ",");
                 }
             }
             LevelStartPoint = GameObject.Find("LevelPoints/Level_" + ToLevel + "/StartPoint");
             // Car, camera and control targets all use CarMananger.Instance.index, so the selection
             // screen must have run first.
-            Car[CarMananger.Instance.index].gameObject.SetActive(true);
+            Car[CarMananger.Instance.index].SetActive(true);
             GameObject.Find("ControlUI/Control_Gas").GetComponent<StopCheck>().target = Car[CarMananger.Instance.index].transform;
             // Cameras 1 and 3 follow child 0 of the car, and camera 2 follows child 1.
-            Camera.main.GetComponent<CamSmoothFollow>().target = Car[CarMananger.Instance.index].transform.GetChild(0).transform;
-            Camera.main.GetComponent<CamSmoothFollow_2>().target = Car[CarMananger.Instance.index].transform.GetChild(1).transform;
-            Camera.main.GetComponent<CamSmoothFollow_3>().target = Car[CarMananger.Instance.index].transform.GetChild(0).transform;
+            Camera.main.GetComponent<CamSmoothFollow>().target = Car[CarMananger.Instance.index].transform.GetChild(0);
+            Camera.main.GetComponent<CamSmoothFollow_2>().target = Car[CarMananger.Instance.index].transform.GetChild(1);
+            Camera.main.GetComponent<CamSmoothFollow_3>().target = Car[CarMananger.Instance.index].transform.GetChild(0);
 
 
             Car[CarMananger.Instance.index].transform.position = LevelStartPoint.transform.position;

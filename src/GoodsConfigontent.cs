@@ -10,8 +10,8 @@ public class GoodsConfigontent : MonoBehaviour {
         // stores 1.
         if (PlayerPrefs.GetInt("Guide") == 0)
         {
-            gas.gameObject.SetActive(true);
-            GuidePlane.gameObject.SetActive(true);
+            gas.SetActive(true);
+            GuidePlane.SetActive(true);
         }
 	}
 	
@@ -22,8 +22,8 @@ public class GoodsConfigontent : MonoBehaviour {
 
     public void OnClickGas()
     {
-        gas.gameObject.SetActive(false);
-        GuidePlane.gameObject.SetActive(false);
+        gas.SetActive(false);
+        GuidePlane.SetActive(false);
         PlayerPrefs.SetInt("Guide", 1);
         PlayerPrefs.Save();
     }

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class MultiImageButton : Button {
 
-    UnityEngine.UI.Graphic[] m_graphics;
+    Graphic[] m_graphics;
     protected Graphic[] Graphics
     {
         get

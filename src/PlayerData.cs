@@ -70,7 +70,7 @@ public class PlayerData : MonoBehaviour {
     {
         // Needs a scene object named "Cube" with a BoxCollider, or this throws. Clearing isTrigger
         // makes it a solid collider. Each win adds 100 coins.
-        GameObject.Find("Cube").GetComponent<BoxCollider>().isTrigger = (false);
+        GameObject.Find("Cube").GetComponent<BoxCollider>().isTrigger = false;
         PlayerPrefs.SetInt("MyCoins", BackCoins() + 100);
         Debug.Log(BackCoins());
         PlayerPrefs.Save();
@@ -490,7 +490,7 @@ public class PlayerData : MonoBehaviour {
         // The 1970 epoch is treated as UTC and shifted to local time, so a local time gives
         // seconds since the Unix epoch, e.g. 60 for one minute after it. The result fits only up
         // to 2^31−1 seconds.
-        DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
+        DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
         return (int)(time - startTime).TotalSeconds;
     }
 

@@ -45,7 +45,7 @@ public class UISlider : MonoBehaviour {
         Image prefab = _template;
         imgPoints = new Image[count];
         for (int i = 0; i < count; ++i) {
-            Image img = Instantiate(prefab) as Image;
+            Image img = Instantiate(prefab);
             img.transform.parent = transform;
             // Points are 70 units apart around the template's x; with count 5 the offsets run from
             // -140 to +140.

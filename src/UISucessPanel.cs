@@ -28,7 +28,7 @@ public class UISucessPanel : MonoBehaviour {
         int percent = RankManager.instance.GetRank(GameManager.instance.curLevel, (int)GameManager.instance.runTime);
         txtPercent.text = percent + "%";
         // fillAmount runs from 0 to 1, so the percent is divided by 100.
-        imageProgress.fillAmount = (float)percent / 100.0f;
+        imageProgress.fillAmount = percent / 100.0f;
         
     }
 }
