@@ -33,8 +33,7 @@ public class AboutAsPanel : MonoBehaviour {
     }
 
     public void OnClick_qqButtonn() {
-        string qq = "10000000";
-        LorroFenAdManager.Instance.SkipQQ(qq);
+        LorroFenAdManager.Instance.SkipQQ("10000000");
     }
 
     public void OnClick_emailButton() {
@@ -42,7 +41,6 @@ public class AboutAsPanel : MonoBehaviour {
     }
 
     public void OnClick_phoneButton() {
-        string number = "000000000000";
         LorroFenAdManager.Instance.CallPhone("000000000000");
     }
 

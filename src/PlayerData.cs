@@ -471,7 +471,6 @@ public class PlayerData : MonoBehaviour {
     public void RestartSignNum()
     {
         _sumSignedNum = PlayerPrefs.GetInt("SignedNum", 0);
-        int Signed = PlayerPrefs.GetInt("Signed", 0);
         // After 7 sign-ins, the stored streak wraps back to 0.
         if (_sumSignedNum >= 7)
         { 

@@ -57,20 +57,14 @@ public class ShopManager : MonoBehaviour {
             // the load. Price takes a dot as its decimal separator on every device. A trailing \r from CRLF
             // line endings lands in the Coins field, which int.Parse accepts as trailing
             // whitespace.
-            int id = int.Parse(infos[0]);
-            string ProductId = infos[1];
-            string ProductName = infos[2];
-            string ProductInstructions = infos[3];
-            float Price = float.Parse(infos[4], System.Globalization.CultureInfo.InvariantCulture);
-            int Coins = int.Parse(infos[5]);
+            Info.id = int.Parse(infos[0]);
+            Info.ProductId = infos[1];
+            Info.ProductName = infos[2];
+            Info.ProductInstructions = infos[3];
+            Info.Price = float.Parse(infos[4], System.Globalization.CultureInfo.InvariantCulture);
+            Info.Coins = int.Parse(infos[5]);
             Debug.Log(4);
-            Info.id = id;
-            Info.ProductId = ProductId;
-            Info.ProductName = ProductName;
-            Info.ProductInstructions = ProductInstructions;
-            Info.Price = Price;
-            Info.Coins = Coins;
-            shopinfof.Add(id, Info);
+            shopinfof.Add(Info.id, Info);
         }
     }
 }

@@ -42,14 +42,13 @@ public class UISlider : MonoBehaviour {
         } else {
             foreach (Image old in imgPoints) Destroy(old.gameObject);
         }
-        Image prefab = _template;
         imgPoints = new Image[count];
         for (int i = 0; i < count; ++i) {
-            Image img = Instantiate(prefab);
+            Image img = Instantiate(_template);
             img.transform.parent = transform;
             // Points are 70 units apart around the template's x; with count 5 the offsets run from
             // -140 to +140.
-            img.rectTransform.anchoredPosition3D = new Vector3(prefab.rectTransform.anchoredPosition3D.x + (i - count / 2) * 70, prefab.rectTransform.anchoredPosition3D.y, 0);
+            img.rectTransform.anchoredPosition3D = new Vector3(_template.rectTransform.anchoredPosition3D.x + (i - count / 2) * 70, _template.rectTransform.anchoredPosition3D.y, 0);
             img.rectTransform.localScale = Vector3.one;
             img.gameObject.SetActive(true);
             imgPoints[i] = img;
