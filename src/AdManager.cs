@@ -53,8 +53,8 @@ public class Adzone : MonoBehaviour
     /// Each flag lets its branch run only once per instance, so staying in or re-entering the zone
     /// adds nothing.
     /// </summary>
-    private bool flag = true;
-    private bool flag_2 = true;
+    private bool firstStartEntry = true;
+    private bool firstOtherEntry = true;
 
     void Start()
     {
@@ -84,7 +84,7 @@ public class Adzone : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (flag)
+        if (firstStartEntry)
         {
             if (StartPoint)
             {
@@ -98,9 +98,9 @@ public class Adzone : MonoBehaviour
             }
             PlayerPrefs.SetInt("StartAdCount", PlayerPrefs.GetInt("StartAdCount") + 1);
             }
-            flag = false;
+            firstStartEntry = false;
         }
-        if (flag_2)
+        if (firstOtherEntry)
         {
             if (! StartPoint)
             {
@@ -115,7 +115,7 @@ public class Adzone : MonoBehaviour
                 }    
                 PlayerPrefs.SetInt("StartAdCount_2", PlayerPrefs.GetInt("StartAdCount_2") + 1);
             }
-            flag_2 = false; 
+            firstOtherEntry = false; 
         }
     }
       

@@ -39,32 +39,32 @@ public class ShopManager : MonoBehaviour {
     {
         string text = ShopInfoListText.text;
         Debug.Log(1);
-        string[] texts = text.Split('\n');
+        string[] lines = text.Split('\n');
         Debug.Log(2);
         // Starts at 1 to skip the header row. Blank lines are skipped, and every other row needs
         // at least six tab-separated fields.
-        for (int i = 1; i < texts.Length; i++)
+        for (int i = 1; i < lines.Length; i++)
         {
-            string s1 = texts[i];
-            if (s1.Trim().Length == 0)
+            string line = lines[i];
+            if (line.Trim().Length == 0)
             {
                 continue;
             }
             Debug.Log(3);
-            string[] infos = s1.Split('\t');
-            ShopInfo Info = new ShopInfo();
+            string[] fields = line.Split('\t');
+            ShopInfo info = new ShopInfo();
             // A malformed number makes Parse throw, and a duplicate id makes Add throw, which ends
             // the load. Price takes a dot as its decimal separator on every device. A trailing \r from CRLF
             // line endings lands in the Coins field, which int.Parse accepts as trailing
             // whitespace.
-            Info.id = int.Parse(infos[0]);
-            Info.ProductId = infos[1];
-            Info.ProductName = infos[2];
-            Info.ProductInstructions = infos[3];
-            Info.Price = float.Parse(infos[4], System.Globalization.CultureInfo.InvariantCulture);
-            Info.Coins = int.Parse(infos[5]);
+            info.id = int.Parse(fields[0]);
+            info.ProductId = fields[1];
+            info.ProductName = fields[2];
+            info.ProductInstructions = fields[3];
+            info.Price = float.Parse(fields[4], System.Globalization.CultureInfo.InvariantCulture);
+            info.Coins = int.Parse(fields[5]);
             Debug.Log(4);
-            shopinfof.Add(Info.id, Info);
+            shopinfof.Add(info.id, info);
         }
     }
 }
