@@ -1,4 +1,4 @@
-// The start: Unity's part for the game's scripts. Reads one command a line from standard input.
+// Runs the game's scripts in place of Unity, with one command a line from standard input.
 using System;
 using UnityEngine;
 

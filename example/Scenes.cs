@@ -95,7 +95,7 @@ public static class Scenes
         Add<BoxCollider>("Cube").isTrigger = true;
         Add<FinishPoint>("Cube");
         // Start and finish points stand above every level's fall line (at most y 300).
-        for (int n = 1; n <= 20; n++)
+        for (int n = 1; n <= level.TotalLevelCount; n++)
         {
             Obj("LevelPoints/Level_" + n + "/StartPoint").transform.position = new Vector3(n * 1000, 400, 0);
             Obj("LevelPoints/Level_" + n + "/FinishPoint").transform.position = new Vector3(n * 1000, 400, 500);

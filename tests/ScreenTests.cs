@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Each screen's jobs, through the scenes that example/ builds.</summary>
+/// <summary>What each screen does, through the scenes that example/ builds.</summary>
 public class ScreenTests
 {
     [Fact]
